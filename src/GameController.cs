@@ -52,8 +52,13 @@ public class GameController : MonoBehaviour
 			Destroy(GameObject.FindGameObjectWithTag("player"));
 			Destroy(GameObject.FindGameObjectWithTag("enemy"));
 			Application.LoadLevel("GameOver");
-			// Health is reset to 3 here, while its first value is 100.
-			health = 3;	
+			// A new game starts from the first values and with a new controller.
+			score = 0;
+			shotsFired = 0;
+			levelsPlayed = 1;
+			health = 100;
+			rows = 3;
+			Destroy(gameObject);
 		}
 	}	
 	

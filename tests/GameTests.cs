@@ -152,6 +152,27 @@ public class GameTests
 		Assert.Equal(20, Tagged("enemy").Length);
 		Assert.Single(Tagged("GameController"), o => o.GetComponent<GameController>() != null);
 		Assert.Equal("InGame: Health: 100 Score: 0 Shots: 0 Shots Missed: 0 Level: 2", Engine.screen);
+		ClearSwarm();
+		ClearSwarm();
+		Assert.Equal("GameOver", Engine.level);
+		Click("Play Again");
+		Engine.Frame();
+		Assert.Equal(Level1, Engine.screen);
+	}
+
+	[Fact]
+	public void LosingShowsGameOverUntilPlayAgainStartsANewGame()
+	{
+		Begin("InGame");
+		ClearSwarm();
+		GameController.score = GameController.shotsFired = 1;
+		GameController.health = 0;
+		Run(1);
+		Assert.Equal("GameOver", Engine.level);
+		Click("Play Again");
+		Engine.Frame();
+		Assert.Equal(15, Tagged("enemy").Length);
+		Assert.Equal(Level1, Engine.screen);
 	}
 
 	[Fact]
