@@ -20,8 +20,8 @@ public class BordersCalculator : MonoBehaviour
 		leftmost    = Camera.main.ScreenToWorldPoint(new Vector3(0,0,0)).x; 
 		// Borders are recomputed every frame so a resized screen or moved camera is picked up.
 		rightmost   = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,0)).x; 
-		// bottommost is never assigned here, so it stays 0 unless set elsewhere.
 		topmost     = Camera.main.ScreenToWorldPoint(new Vector3(0,Screen.height,0)).y;
+		bottommost  = Camera.main.ScreenToWorldPoint(new Vector3(0,0,0)).y;
 	}
 	
 	//Thanks to this function one can enable the borders for the specified object 

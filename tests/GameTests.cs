@@ -193,4 +193,19 @@ public class GameTests
 		Begin("InGame");
 		Assert.Equal((-28f, 28f, 21f), (BordersCalculator.leftmost, BordersCalculator.rightmost, BordersCalculator.topmost));
 	}
+
+	[Theory]
+	[InlineData(1, -2, 1, -2)]
+	[InlineData(-29, 0, 28, 0)]
+	[InlineData(29, 0, -28, 0)]
+	[InlineData(0, 22, 0, -21)]
+	[InlineData(0, -22, 0, 21)]
+	public void EnableBordersWrapsPastEachEdge(float x, float y, float toX, float toY)
+	{
+		Begin("InGame");
+		var body = new GameObject().transform;
+		body.position = new Vector3(x, y, 0);
+		BordersCalculator.EnableBorders(body);
+		Assert.Equal((toX, toY), (body.position.x, body.position.y));
+	}
 }
