@@ -168,8 +168,11 @@ namespace UnityEngine
 		public Vector3 ScreenToWorldPoint(Vector3 position) =>
 			new Vector3((position.x - Screen.width / 2) * unitsPerPixel, (position.y - Screen.height / 2) * unitsPerPixel, position.z);
 
-		internal bool Sees(Vector3 position) =>
-			Math.Abs(position.x) <= Screen.width / 2 * unitsPerPixel && Math.Abs(position.y) <= Screen.height / 2 * unitsPerPixel;
+		internal bool Sees(Vector3 position)
+		{
+			var corner = ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
+			return Math.Abs(position.x) <= corner.x && Math.Abs(position.y) <= corner.y;
+		}
 	}
 
 	public static class Screen
