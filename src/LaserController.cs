@@ -19,10 +19,8 @@ public class LaserController : MonoBehaviour
 	
 	public virtual void OnTriggerEnter (Collider other)
 	{
-		bool isTrue = true;
-		
 		// Only upward shots score, so alien lasers pass through other aliens.
-		if ((shootingUp == isTrue) && (other.gameObject.tag == "enemy"))
+		if (shootingUp && (other.gameObject.tag == "enemy"))
 		{			
 			GameController.score++;
 			Destroy (other.gameObject);

@@ -50,8 +50,6 @@ public class SwarmController : MonoBehaviour
 		
 	public virtual void Update () 
 	{
-		bool isTrue = true; 
-						
 		if (transform.position.x > rightborder)
 		{
 			touchedrightwall = true;
@@ -69,14 +67,14 @@ public class SwarmController : MonoBehaviour
 			transform.Translate(Vector3.right * 5 * Time.deltaTime);	
 		}
 		
-		if (touchedrightwall == isTrue)
+		if (touchedrightwall)
 		{
 			transform.Translate(Vector3.left * 5 * Time.deltaTime);
 		}
 		
 		// After the left wall, both the left and right moves run in one frame and cancel; the
 		// swarm only heads right again next frame.
-		if (touchedleftwall == isTrue)
+		if (touchedleftwall)
 		{
 			touchedrightwall = false;
 			transform.Translate(Vector3.right * 5 * Time.deltaTime);
