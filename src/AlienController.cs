@@ -12,10 +12,9 @@ public class AlienController : MonoBehaviour
 	// Use this for initialization
 	public virtual void Start () 
 	{
-		float random = 0; 		
 		// Range(float, float) gives a float, so each alien fires at its own steady interval
 		// between 1 and 15 seconds.
-		random = Random.Range(1f, 15f);
+		var random = Random.Range(1f, 15f);
 		InvokeRepeating("shootLaser", random, random);
 	}
 }

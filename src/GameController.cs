@@ -32,9 +32,8 @@ public class GameController : MonoBehaviour
 	{
 		// Every hit adds one to score, so fired minus score is the shots that hit nothing.
 		shotsMissed = shotsFired - score; 
-		var alienCounter = 0;
 		
-		alienCounter = GameObject.FindGameObjectsWithTag("enemy").Length;
+		var alienCounter = GameObject.FindGameObjectsWithTag("enemy").Length;
 		
 		//The In Game level is reloaded whenever all the aliens are defeated.
 		//Playing this level thrice, after which the Player wins the game.

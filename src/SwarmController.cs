@@ -11,9 +11,8 @@ public class SwarmController : MonoBehaviour
 			
 	public virtual void moveDown ()
 	{
-		var newYPos = transform.position.y - 1;
 		var pos = transform.position;
-		pos.y = newYPos;		
+		pos.y -= 1;		
 		transform.position = pos; 
 	}	
 	
@@ -23,10 +22,9 @@ public class SwarmController : MonoBehaviour
 		{
 			for (var j = 0; j < cols; j++)
 			{
-				Rigidbody createdAlien = null;
 				// Columns sit 2 units apart from x 0 and rows go down 1 unit each; 5 columns span
 				// x 0 to 8.
-				createdAlien = (Rigidbody)Instantiate(alien, new Vector3(j*2, (transform.position.y - i), 1), Quaternion.identity);
+				var createdAlien = (Rigidbody)Instantiate(alien, new Vector3(j*2, (transform.position.y - i), 1), Quaternion.identity);
 				createdAlien.transform.parent = transform;
 			}
 		}
